@@ -110,7 +110,7 @@ public class DenemePlayer : MonoBehaviour
         }
 
         // Applies the reset mass to size and drag now, because the repeater was just cancelled.
-        updateSizeRepeater();
+        updateSize();
     }
 
     public string getID()
