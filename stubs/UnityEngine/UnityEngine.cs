@@ -210,7 +210,14 @@ public struct Vector3(float x, float y, float z)
 public struct Vector2(float x, float y)
 {
     public float x = x, y = y;
-    public Vector2 normalized => new Vector2(new Vector3(x, y, 0).normalized.x, new Vector3(x, y, 0).normalized.y);
+    public Vector2 normalized
+    {
+        get
+        {
+            Vector3 v = new Vector3(x, y, 0).normalized;
+            return new Vector2(v.x, v.y);
+        }
+    }
 }
 
 public struct Quaternion
