@@ -12,7 +12,7 @@ public class DenemePlayer : MonoBehaviour
     #region Private Variables
 
 
-    private static float decoyCoefficient = 200;
+    private static float decayCoefficient = 200;
     private static float reMergeTime = 20;
     private static float splitTreshold = 20;
     private static float ejectTreshold = 15;
@@ -151,7 +151,7 @@ public class DenemePlayer : MonoBehaviour
     {
         // Loses 1/200 of the current mass per call. For example, 50 becomes 49.75 after one
         // second.
-        mass -= mass / decoyCoefficient;
+        mass -= mass / decayCoefficient;
 
         if (!onScreen)
         {
