@@ -205,11 +205,11 @@ public class DenemePlayer : MonoBehaviour
         // A zero direction leaves the path at its previous rotation.
         if (directionValue != Vector3.zero)
         {
-            Quaternion direction = Quaternion.identity;
+            Quaternion rotation = Quaternion.identity;
             // The path model points along +X, so it is rotated from +X onto the requested
             // direction.
-            direction.SetFromToRotation(new Vector3(1, 0, 0), directionValue);
-            attackPath.transform.localRotation = direction;
+            rotation.SetFromToRotation(new Vector3(1, 0, 0), directionValue);
+            attackPath.transform.localRotation = rotation;
         }
 
     }
