@@ -208,7 +208,7 @@ public class DenemePlayer : MonoBehaviour
             Quaternion rotation = Quaternion.identity;
             // The path model points along +X, so it is rotated from +X onto the requested
             // direction.
-            rotation.SetFromToRotation(new Vector3(1, 0, 0), directionValue);
+            rotation.SetFromToRotation(Vector3.right, directionValue);
             attackPath.transform.localRotation = rotation;
         }
 
