@@ -73,7 +73,6 @@ public class DenemePlayer : MonoBehaviour
     {
         rb = GetComponent<Rigidbody>();
         gameObject.name = agarID;
-        gameObject.name = agarID;
         // Random.Range with int arguments excludes the maximum, so the starting mass is a whole
         // number from 5 to 49.
         mass = Random.Range(5, 50);
