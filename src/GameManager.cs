@@ -19,7 +19,7 @@ public class GameManager : MonoBehaviour
 
     void Start()
     {
-        player.resetPosition(Vector3.zero);
+        player.resetPosition(new Vector3(0, 1.8f, -20));
     }
 
     void Update()
@@ -34,6 +34,6 @@ public class GameManager : MonoBehaviour
     public void gameOver(bool won)
     {
         Debug.Log("Game over, won: " + won);
-        player.resetPosition(Vector3.zero);
+        player.resetPosition(new Vector3(0, 1.8f, -20));
     }
 }

@@ -82,7 +82,7 @@ public class MyPlayer : Player
         GetComponent<Rigidbody>().velocity = Vector3.zero;
         // Kinematic freezes the ball against physics while it is placed at the start point.
         GetComponent<Rigidbody>().isKinematic = true;
-        transform.position = new Vector3(0, 1.8f, -20);
+        transform.position = startPos;
         direction = Vector3.right;
         SetRotation(direction);
         transform.eulerAngles = new Vector3(0, 90, 0);

@@ -126,5 +126,7 @@ public class GameTests
         Assert.Equal(new Vector3(0, 1.8f, -20), ball.transform.position);
         Assert.True(body.isKinematic);
         Assert.Equal(0.7071f, ball.transform.rotation.y, 4);
+        ball.resetPosition(Vector3.right);
+        Assert.Equal(Vector3.right, ball.transform.position);
     }
 }
